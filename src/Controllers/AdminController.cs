@@ -42,10 +42,12 @@ namespace MvcApplication1.Controllers
         [HttpPost]
         public ActionResult AddNewPlace(Place place)
         {
+            PlaceRepo.AddPlace(place);
+
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 var image = Request.Files[i];
-                image.SaveAs(Server.MapPath("~\\Content\\place_" + place.Id + ".jpg"));
+                image.SaveAs(Server.MapPath("~/Content/place_" + place.Id + ".jpg"));
             }
 
             return RedirectToAction("AddPlace", "Admin");
@@ -130,10 +132,10 @@ namespace MvcApplication1.Controllers
                for (int i = 0; i < Request.Files.Count; i++)
                {
                    var image = Request.Files[i];
-                   image.SaveAs(Server.MapPath("~\\Content\\place_" + place.Id + ".jpg"));
+                   image.SaveAs(Server.MapPath("~/Content/place_" + place.Id + ".jpg"));
                }
 
-               return View("PlaceSettings");
+               return View("PlaceSettings", PlaceRepo.ViewAllPlaces());
            }
 
 
@@ -185,6 +187,9 @@ namespace MvcApplication1.Controllers
 
             public ActionResult ReplytoUser(int id, string reply)
             {
+                DataClasses1DataContext db = new DataClasses1DataContext();
+                db.Messages.InsertOnSubmit(new Message { UserId = id, Text = reply });
+                db.SubmitChanges();
 
                 ViewBag.id = id;
                 return View();

@@ -110,20 +110,20 @@ namespace MvcApplication1.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 var image = Request.Files[i];
-                image.SaveAs(Server.MapPath("~\\Content\\profile_" + user.Id + ".jpg"));
+                image.SaveAs(Server.MapPath("~/Content/profile_" + user.Id + ".jpg"));
             }
 
             return RedirectToAction("Index", "User");
         }
 
-        public ActionResult Booking()
+        public ActionResult Booking(int id)
        {
 
            if (Session["userId"] == null)
            {
                return RedirectToAction("login");
            }
-            return RedirectToAction("Booking", "User");
+            return RedirectToAction("Booking", "User", new { id = id });
         }
 
         public ActionResult VisitCity()

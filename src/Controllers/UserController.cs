@@ -104,7 +104,7 @@ namespace MvcApplication1.Controllers
             for (int i = 0; i < Request.Files.Count; i++)
             {
                 var image = Request.Files[i];
-                image.SaveAs(Server.MapPath("~\\Content\\profile_" + user.Id + ".jpg"));
+                image.SaveAs(Server.MapPath("~/Content/profile_" + user.Id + ".jpg"));
             }
 
             return View("Index");
