@@ -15,6 +15,13 @@ namespace MvcApplication1.Controllers
         private Tour_Repository TourRepo = new Tour_Repository();
         private Query_Repository QueryRepo = new Query_Repository();
 
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (Session["userId"] == null || UserRepo.ViewUser((int)Session["userId"]).Role != "Admin")
+            {
+                filterContext.Result = RedirectToAction("login", "Home");
+            }
+        }
 
         //
         // GET: /Admin/
@@ -26,6 +33,7 @@ namespace MvcApplication1.Controllers
 
         public ActionResult Logout()
         {
+            Session["userId"] = null;
             return RedirectToAction("Index", "Home");
         }
 

@@ -99,6 +99,7 @@ namespace MvcApplication1.Controllers
 
         public ActionResult updateRecord(User user)
         {
+            user.Id = (int)Session["userId"];
             UserRepo.UpdateUser(user);
 
             for (int i = 0; i < Request.Files.Count; i++)
@@ -113,7 +114,7 @@ namespace MvcApplication1.Controllers
         public ActionResult Inbox()
         {
             DataClasses1DataContext db = new DataClasses1DataContext();
-            List<Message> message = db.Messages.ToList();
+            List<Message> message = db.Messages.Where(m => m.UserId == (int?)Session["userId"]).ToList();
 
             return View(message);
         }
