@@ -78,14 +78,14 @@ namespace MvcApplication1.Controllers
 
         public ActionResult Verify(String name, String password)
         {
-            List<User> user = UserRepo.ViewUser();
+            List<User> users = UserRepo.ViewUser();
 
-            var user_1 =
-                    from u in user
+            var matches =
+                    from u in users
                     where u.name == name && u.Password == password
                     select u;
 
-            foreach (User u in user_1)
+            foreach (User u in matches)
             {
                 if (u.Role=="Admin")
                 {
@@ -139,14 +139,14 @@ namespace MvcApplication1.Controllers
         public JsonResult CheckAvailability(String username)
         {
             var data =true;
-            List<User> user = UserRepo.ViewUser();
+            List<User> users = UserRepo.ViewUser();
 
-            var user_1 =
-                    from u in user
+            var matches =
+                    from u in users
                     where u.name == username
                     select u;
 
-            if (user_1.Count() == 0)
+            if (matches.Count() == 0)
                 data = false;
            
 
